@@ -229,6 +229,7 @@ namespace GallaZa
                                 PurchaseState = purchase.purchaseState,
                                 Locations = purchase.Locations()
                             });
+                            await dataAccess.SetSetting(Settings.Credits, await dataAccess.CreditsSetting + purchase.Locations());
                         }
                     }
                 }

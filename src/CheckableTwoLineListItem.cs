@@ -58,3 +58,20 @@ namespace GallaZa
         }
     }
 }
+
+namespace GallaZa
+{
+    public class CheckableRadioTwoLineListItem : CheckableTwoLineListItem
+    {
+        public CheckableRadioTwoLineListItem(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        protected override int CheckableId { get { return Resource.Id.listRadio; } }
+    }
+
+    public class CheckableCheckTwoLineListItem : CheckableTwoLineListItem
+    {
+        public CheckableCheckTwoLineListItem(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        protected override int CheckableId { get { return Resource.Id.listCheck; } }
+    }
+}

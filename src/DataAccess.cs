@@ -13,7 +13,7 @@ using SQLite;
 
 namespace GallaZa
 {
-	public class DataAccess
+	public class DataAccess : IDisposable
 	{
 		private ContextWrapper _context;
 		private readonly SQLiteAsyncConnection _conn;
@@ -23,6 +23,19 @@ namespace GallaZa
 			_conn = new SQLiteAsyncConnection(Path.Combine(
 				Android.OS.Environment.ExternalStorageDirectory.Path, "GallaZa.db"
 				), false);
+		}
+
+		public SQLiteAsyncConnection Database { get { return _conn; } }
+
+		public async Task<DataAccess> Initialize()
+		{
+			await _conn.CreateTableAsync<DbPurchase>();
+			return this;
+		}
+
+		public void Dispose()
+		{
+			_conn.CloseAsync().Wait();
 		}
 
 		public Task<int> VersionSetting { get { return GetIntSetting(Settings.Version); } }

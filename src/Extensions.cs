@@ -12,7 +12,7 @@ using global::Xamarin.Geolocation;
 
 namespace GallaZa
 {
-    public static class Extensions
+    public static partial class Extensions
     {
         static readonly string AlertFragmentName = "alertFragment";
 
@@ -132,6 +132,11 @@ namespace GallaZa
             // empty and newlines become spaces. Example: "1 Main St", null, "Oslo" gives "1 Main
             // St, Oslo".
             sb.AppendFormat("{0}{1}", (sb.Length > 0 && !string.IsNullOrEmpty(element) ? ", " : string.Empty), element == null ? string.Empty : element.Replace(System.Environment.NewLine, " "));
+        }
+
+        public static Address GetPreferredPhysicalAddress(this Contact contact)
+        {
+            return contact.Addresses.FirstOrDefault(a => a.Type == AddressType.Home) ?? contact.Addresses.FirstOrDefault();
         }
 
         public static int Locations(this ProductBase product)

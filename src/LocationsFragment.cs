@@ -12,7 +12,6 @@ using Xamarin.ActionbarSherlockBinding.App;
 using Xamarin.ActionbarSherlockBinding.Views;
 using Android.Runtime;
 using Android.Content;
-using GallaZa.Resources.values;
 using System.Threading.Tasks;
 using Android.Text.Method;
 

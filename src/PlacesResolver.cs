@@ -35,10 +35,12 @@ namespace GallaZa
 
         private Uri GenerateUri(string placeApi, string apiQuery, bool sensor, bool addKey)
         {
+            var api = new Uri(Environment.GetEnvironmentVariable("GALLAZA_MAPS_API") ?? "https://maps.googleapis.com");
             return new UriBuilder
             {
-                Scheme = Uri.UriSchemeHttps,
-                Host = "maps.googleapis.com",
+                Scheme = api.Scheme,
+                Host = api.Host,
+                Port = api.Port,
                 Path = string.Format("maps/api/{0}/json", placeApi),
                 Query = string.Format("{0}&sensor={1}{2}", apiQuery, sensor.ToString().ToLower(), !addKey ? string.Empty : string.Format("&key={0}", _key))
             }.Uri;

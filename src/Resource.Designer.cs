@@ -9,20 +9,31 @@ namespace GallaZa {
 		}
 		
 		public static void UpdateIdValues() {
-			global::SQLite.Resource.String.ApplicationName = global::GallaZa.Resource.String.ApplicationName;
-			global::SQLite.Resource.String.Hello = global::GallaZa.Resource.String.Hello;
-			global::SocketIOClient.Resource.String.library_name = global::GallaZa.Resource.String.library_name;
-			global::SuperSocket.ClientEngine.Core.Resource.String.library_name = global::GallaZa.Resource.String.library_name;
-			global::WebSocket4Net.Resource.String.library_name = global::GallaZa.Resource.String.library_name;
 		}
 		
 		public class Animation {
+			
+			public const int animation_enter = 2130968584;
+			
+			public const int animation_leave = 2130968585;
+			
+			public const int animation_slide_down_bottom = 2130968586;
+			
+			public const int animation_slide_down_top = 2130968587;
+			
+			public const int animation_slide_up_bottom = 2130968588;
+			
+			public const int animation_slide_up_top = 2130968589;
 			
 			public const int down = 2130968576;
 			
 			public const int inLeft = 2130968577;
 			
 			public const int inRight = 2130968578;
+			
+			public const int left_in = 2130968590;
+			
+			public const int left_out = 2130968591;
 			
 			public const int outLeft = 2130968579;
 			
@@ -31,6 +42,10 @@ namespace GallaZa {
 			public const int popDown = 2130968581;
 			
 			public const int popUp = 2130968582;
+			
+			public const int right_in = 2130968592;
+			
+			public const int right_out = 2130968593;
 			
 			public const int up = 2130968583;
 			
@@ -416,6 +431,8 @@ namespace GallaZa {
 		
 		public class Drawable {
 			
+			public const int abc_textfield_search_default_mtrl_alpha = 2130837664;
+			
 			public const int abs__ab_bottom_solid_dark_holo = 2130837504;
 			
 			public const int abs__ab_bottom_solid_inverse_holo = 2130837505;
@@ -688,7 +705,11 @@ namespace GallaZa {
 			
 			public const int common_signin_btn_text_pressed_light = 2130837639;
 			
+			public const int directions = 2130837665;
+			
 			public const int ic_action_add = 2130837640;
+			
+			public const int ic_action_contact = 2130837666;
 			
 			public const int ic_action_delete = 2130837641;
 			
@@ -696,7 +717,15 @@ namespace GallaZa {
 			
 			public const int ic_action_edit = 2130837643;
 			
+			public const int ic_action_favourite = 2130837667;
+			
 			public const int ic_action_locate = 2130837644;
+			
+			public const int ic_action_location = 2130837668;
+			
+			public const int ic_action_place = 2130837669;
+			
+			public const int ic_action_recent = 2130837670;
 			
 			public const int ic_action_remove = 2130837645;
 			
@@ -726,6 +755,8 @@ namespace GallaZa {
 			
 			public const int Icon = 2130837658;
 			
+			public const int map = 2130837671;
+			
 			public const int markerDepot = 2130837659;
 			
 			public const int markerLocation = 2130837660;
@@ -745,6 +776,14 @@ namespace GallaZa {
 		}
 		
 		public class Id {
+			
+			public const int LocationFragmentContainer = 2131165270;
+			
+			public const int MainResultTabsFragment = 2131165271;
+			
+			public const int PercentageText = 2131165272;
+			
+			public const int ProgressBar = 2131165273;
 			
 			public const int abs__action_bar = 2131165220;
 			
@@ -824,11 +863,23 @@ namespace GallaZa {
 			
 			public const int abs__up = 2131165199;
 			
+			public const int actionBulkImport = 2131165274;
+			
 			public const int actionButtons = 2131165252;
 			
 			public const int actionCancel = 2131165254;
 			
+			public const int actionClearAll = 2131165275;
+			
 			public const int actionConfirm = 2131165253;
+			
+			public const int actionModeDeleting = 2131165276;
+			
+			public const int actionModeEditing = 2131165277;
+			
+			public const int actionModeFavourites = 2131165278;
+			
+			public const int actionSettings = 2131165279;
 			
 			public const int action_add = 2131165266;
 			
@@ -846,23 +897,45 @@ namespace GallaZa {
 			
 			public const int addressContent = 2131165243;
 			
+			public const int addressEditText = 2131165280;
+			
 			public const int addressText1 = 2131165241;
 			
 			public const int addressText2 = 2131165244;
 			
 			public const int availableCredits = 2131165255;
 			
+			public const int buttonCalculateRoute = 2131165281;
+			
+			public const int buttonCancel = 2131165282;
+			
+			public const int buttonConfirm2 = 2131165283;
+			
+			public const int buttonPurchaseCredits = 2131165284;
+			
+			public const int calctypePanel = 2131165285;
+			
 			public const int calculateRoute = 2131165251;
+			
+			public const int createStop = 2131165286;
 			
 			public const int currentAddress = 2131165242;
 			
+			public const int currentAddressItem = 2131165287;
+			
+			public const int currentAddressTab = 2131165288;
+			
 			public const int currentLocation = 2131165245;
+			
+			public const int currentLocationButton = 2131165289;
 			
 			public const int disableHome = 2131165197;
 			
 			public const int edit_query = 2131165226;
 			
 			public const int findAddress = 2131165239;
+			
+			public const int findAddressTab = 2131165290;
 			
 			public const int fragmentContainer = 2131165248;
 			
@@ -880,6 +953,14 @@ namespace GallaZa {
 			
 			public const int locationFragment = 2131165257;
 			
+			public const int locationTitle = 2131165291;
+			
+			public const int locationsCreditsLimit = 2131165292;
+			
+			public const int locationsCreditsPanel = 2131165293;
+			
+			public const int locationsCreditsView = 2131165294;
+			
 			public const int none = 2131165184;
 			
 			public const int normal = 2131165185;
@@ -892,6 +973,8 @@ namespace GallaZa {
 			
 			public const int quickAddress = 2131165238;
 			
+			public const int realTabContent = 2131165295;
+			
 			public const int requiredCredits = 2131165256;
 			
 			public const int resultTabsFragment = 2131165258;
@@ -899,6 +982,8 @@ namespace GallaZa {
 			public const int routeButtons = 2131165249;
 			
 			public const int satellite = 2131165186;
+			
+			public const int seekBar = 2131165296;
 			
 			public const int showCustom = 2131165196;
 			
@@ -1009,6 +1094,18 @@ namespace GallaZa {
 			// aapt resource value: 0x7f030016
 			public const int AddressFragment = 2130903062;
 			
+			// aapt resource value: 0x7f030026
+			public const int AutoLocationSearchLayout = 2130903078;
+			
+			// aapt resource value: 0x7f030027
+			public const int CheckableCheckTwoLineListItem = 2130903079;
+			
+			// aapt resource value: 0x7f030028
+			public const int CheckableRadioTwoLineListItem = 2130903080;
+			
+			// aapt resource value: 0x7f030029
+			public const int CheckableStarTwoLineListItem = 2130903081;
+			
 			// aapt resource value: 0x7f030017
 			public const int CheckedSimpleListItem2 = 2130903063;
 			
@@ -1021,20 +1118,50 @@ namespace GallaZa {
 			// aapt resource value: 0x7f03001a
 			public const int EmptyFrame = 2130903066;
 			
+			// aapt resource value: 0x7f03002a
+			public const int FindAddress = 2130903082;
+			
 			// aapt resource value: 0x7f03001b
 			public const int ListSeparatorTextView = 2130903067;
+			
+			// aapt resource value: 0x7f03002b
+			public const int LocationFragment = 2130903083;
+			
+			// aapt resource value: 0x7f03002d
+			public const int Locations = 2130903085;
+			
+			// aapt resource value: 0x7f030031
+			public const int locations = 2130903089;
 			
 			// aapt resource value: 0x7f03001c
 			public const int LocationsFragment = 2130903068;
 			
+			// aapt resource value: 0x7f03002e
+			public const int LocationsListHeader = 2130903086;
+			
+			// aapt resource value: 0x7f03002c
+			public const int LocationTabs = 2130903084;
+			
 			// aapt resource value: 0x7f03001d
 			public const int MainActivity = 2130903069;
+			
+			// aapt resource value: 0x7f030032
+			public const int preference_new_slider = 2130903090;
+			
+			// aapt resource value: 0x7f030033
+			public const int product_list_item = 2130903091;
 			
 			// aapt resource value: 0x7f03001e
 			public const int ProductSimpleListItem2 = 2130903070;
 			
+			// aapt resource value: 0x7f03002f
+			public const int ProgressDialogContent = 2130903087;
+			
 			// aapt resource value: 0x7f03001f
 			public const int ProgressFragment = 2130903071;
+			
+			// aapt resource value: 0x7f030030
+			public const int Results = 2130903088;
 			
 			// aapt resource value: 0x7f030020
 			public const int ResultsActivity = 2130903072;
@@ -1051,6 +1178,9 @@ namespace GallaZa {
 			// aapt resource value: 0x7f030024
 			public const int StarredSimpleListItem2 = 2130903076;
 			
+			// aapt resource value: 0x7f030034
+			public const int tab_results = 2130903092;
+			
 			// aapt resource value: 0x7f030025
 			public const int TabbedFragment = 2130903077;
 			
@@ -1063,6 +1193,10 @@ namespace GallaZa {
 		}
 		
 		public class Menu {
+			
+			public const int location_items = 2131558403;
+			
+			public const int Locations = 2131558402;
 			
 			public const int LocationsFragment = 2131558400;
 			
@@ -1078,9 +1212,17 @@ namespace GallaZa {
 		
 		public class String {
 			
+			public const int AnyLocation = 2131230809;
+			
 			public const int ApplicationName = 2131230760;
 			
+			public const int CurrentLocation = 2131230810;
+			
 			public const int Hello = 2131230759;
+			
+			public const int LocationsHeaderDepot = 2131230811;
+			
+			public const int LocationsHeaderLocations = 2131230812;
 			
 			public const int abs__action_bar_home_description = 2131230746;
 			
@@ -1130,6 +1272,8 @@ namespace GallaZa {
 			
 			public const int addressText2 = 2131230769;
 			
+			public const int apikey = 2131230813;
+			
 			public const int auth_client_needs_enabling_title = 2131230740;
 			
 			public const int auth_client_needs_installation_title = 2131230741;
@@ -1143,6 +1287,8 @@ namespace GallaZa {
 			public const int auth_client_using_bad_version_title = 2131230739;
 			
 			public const int availableCredits = 2131230772;
+			
+			public const int badRequest = 2131230814;
 			
 			public const int buyMoreCredits = 2131230767;
 			
@@ -1200,11 +1346,17 @@ namespace GallaZa {
 			
 			public const int confirmClearRouteSummary = 2131230791;
 			
+			public const int confirmDelete = 2131230815;
+			
+			public const int confirmFavourite = 2131230816;
+			
 			public const int confirmation = 2131230798;
 			
 			public const int connectionError = 2131230799;
 			
 			public const int currentLocation = 2131230770;
+			
+			public const int current_location = 2131230817;
 			
 			public const int depot = 2131230762;
 			
@@ -1230,6 +1382,16 @@ namespace GallaZa {
 			
 			public const int mapZoomLevelSummary = 2131230793;
 			
+			public const int noInternetCalculating = 2131230818;
+			
+			public const int noInternetRetry = 2131230819;
+			
+			public const int noInternetTitle = 2131230820;
+			
+			public const int noPossibleRoutes = 2131230821;
+			
+			public const int noPossibleRoutesTitle = 2131230822;
+			
 			public const int noServerConnection = 2131230800;
 			
 			public const int numFavourites = 2131230796;
@@ -1246,15 +1408,27 @@ namespace GallaZa {
 			
 			public const int purchaseCredits = 2131230781;
 			
+			public const int purchase_location_packs = 2131230823;
+			
+			public const int question_remove_all_from_route = 2131230824;
+			
 			public const int quickAddressHint = 2131230776;
 			
 			public const int reorderingLocations = 2131230775;
 			
 			public const int requiredCredits = 2131230773;
 			
+			public const int result_ensure_recalculated = 2131230825;
+			
+			public const int routeTooComplex = 2131230826;
+			
 			public const int tapForSatNav = 2131230780;
 			
 			public const int viewRoute = 2131230765;
+			
+			public const int waitRecalculateRoute = 2131230827;
+			
+			public const int warning = 2131230828;
 			
 			static String() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

@@ -497,7 +497,7 @@ namespace GallaZa
 				SocketIo.Dispose();
 			}
 
-			SocketIo = new Client(referer, headers);
+			SocketIo = new Client(System.Environment.GetEnvironmentVariable("GALLAZA_CALC_SERVER") ?? referer, headers);
 			SocketIo.Error += SocketErrorHandler;
 			SocketIo.SocketConnectionClosed += SocketClosedHandler;
 
@@ -572,7 +572,7 @@ namespace GallaZa
 				}
 				else
 				{
-					ShowAlert(Resources.GetString(Resource.String.noInternetTitle), Resources.GetString(Resource.String.noInternetRetry));
+					this.ShowAlert(Resources.GetString(Resource.String.noInternetTitle), Resources.GetString(Resource.String.noInternetRetry));
 				}
 			}
 			catch
