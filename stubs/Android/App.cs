@@ -98,6 +98,7 @@ namespace Android.App
 
 		internal void PerformResume()
 		{
+			if (this is FragmentActivity fragmentActivity) fragmentActivity.LastCustomNonConfigurationInstance = null;
 			State = 4;
 			OnResume();
 			(this as FragmentActivity)?.SupportFragmentManager.DispatchState(4);
@@ -122,7 +123,7 @@ namespace Android.App
 	{
 		internal readonly Activity Owner;
 		internal View ContentView;
-		internal Action Dismissed, Cancelled;
+		internal Action Dismissed;
 
 		public Dialog(Context context) { Owner = (Activity)context; }
 		public bool Cancelable { get; set; } = true;
@@ -152,11 +153,7 @@ namespace Android.App
 			});
 		}
 
-		public void Cancel()
-		{
-			Cancelled?.Invoke();
-			Dismiss();
-		}
+		public void Cancel() => Dismiss();
 
 		internal virtual IEnumerable<string> Render() => ContentView == null ? Enumerable.Empty<string>() : ContentView.Shown(false).SelectMany(v => v.Render());
 		internal virtual void Press(string what) => throw new InvalidOperationException("this dialog has no " + what);
@@ -178,7 +175,7 @@ namespace Android.App
 			if (_message != null) yield return "message: " + _message;
 			foreach (var line in base.Render()) yield return line;
 			for (var i = 0; i < _rows.Count; i++) yield return "  " + i + ": " + Phone.Row(_rows[i]);
-			yield return "buttons: " + string.Join(", ", _buttons.Select(b => b.Key + " [" + b.Value.Item1 + "]"));
+			if (_buttons.Count > 0) yield return "buttons: " + string.Join(", ", _buttons.Select(b => b.Key + " [" + b.Value.Item1 + "]"));
 		}
 
 		/// <summary>A button or list item pressed: its handler runs and the dialog closes, as AlertDialog's do.</summary>
@@ -191,7 +188,6 @@ namespace Android.App
 			}
 			else if (_buttons.TryGetValue(what, out var button))
 			{
-				if (what == "cancel") Cancelled?.Invoke();
 				button.Item2?.Invoke(this, new DialogClickEventArgs(what == "ok" ? -1 : -2));
 			}
 			else

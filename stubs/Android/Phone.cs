@@ -137,7 +137,14 @@ namespace Android
 			}
 		}
 
-		internal void Post(Action action) => _queue.Add(action);
+		internal void Post(Action action)
+		{
+			try { _queue.Add(action); }
+			catch (InvalidOperationException) { }
+		}
+
+		/// <summary>Switches the phone off: its UI thread ends and posted work is dropped.</summary>
+		public void Stop() => _queue.CompleteAdding();
 
 		internal void RunOnUi(Action action) => RunOnUi(() => { action(); return 0; });
 
@@ -395,7 +402,7 @@ namespace Android
 			if (top == null) return "(no activity)" + System.Environment.NewLine;
 			var lines = new List<string> { "== " + top.GetType().Name + " (" + (Landscape ? "landscape" : "portrait") + ") ==" };
 			var menu = Menu(top);
-			if (menu != null) lines.Add("menu: " + string.Join(", ", OptionsMenu.Render(menu)));
+			if (menu != null && OptionsMenu.Render(menu).Any()) lines.Add("menu: " + string.Join(", ", OptionsMenu.Render(menu)));
 			var expanded = OptionsMenu.Expanded(menu);
 			if (expanded != null) lines.AddRange(expanded.ActionView.Shown(false).SelectMany(v => v.Render()).Select(l => "action view: " + l));
 			if (top is Android.Preferences.PreferenceActivity preferences) lines.AddRange(preferences.Render());

@@ -17,6 +17,8 @@ namespace GallaZa.Servers
         // More stops than this, start included, is TOO_COMPLEX.
         public const int MaxStops = 25;
         public const double AverageMph = 30;
+        // The time one step of the search takes, so that its progress can be seen.
+        public const int StepMilliseconds = 400;
         public const string Copyright = "Route data: GallaZa stand-in route server";
 
         static readonly JsonSerializerOptions Relaxed = new() { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
@@ -82,6 +84,7 @@ namespace GallaZa.Servers
                     int next = left.MinBy(i => Miles(stops[route[^1]], stops[i]));
                     route.Add(next);
                     left.Remove(next);
+                    await Task.Delay(StepMilliseconds, ct);
                     await Send(ws, new { type = "event", ns, @event = "progress", args = new[] { (route.Count - 1) * 100 / (n - 1) + "%" } }, ct);
                 }
                 if (n == 1) await Send(ws, new { type = "event", ns, @event = "progress", args = new[] { "100%" } }, ct);
