@@ -35,7 +35,10 @@ namespace GallaZa
 
 		public void Dispose()
 		{
-			_conn.CloseAsync().Wait();
+			// The connection is shared with every DataAccess on the same file; holding its lock
+			// keeps other statements off it while it closes.
+			using (_conn.GetConnection().Lock())
+				_conn.CloseAsync().Wait();
 		}
 
 		public Task<int> VersionSetting { get { return GetIntSetting(Settings.Version); } }

@@ -264,7 +264,7 @@ namespace Xamarin.Geolocation
 			{
 				if (DateTime.UtcNow >= until)
 					throw new TaskCanceledException();
-				await Task.Delay(100);
+				await Task.Delay(100).ConfigureAwait(false);
 			}
 			var fix = Android.Phone.Current.Fix;
 			return new Position { Latitude = fix.Latitude, Longitude = fix.Longitude, Accuracy = fix.Accuracy };

@@ -104,6 +104,8 @@ namespace Android
 			Resources = new Resources(app.GetTypes().First(t => t.Name == "Resource" && t.DeclaringType == null), this);
 			_data = File.Exists(DataPath) ? JsonConvert.DeserializeObject<Data>(File.ReadAllText(DataPath)) : new Data();
 			Preferences = new Android.Preferences.SharedPreferences(Path.Combine(home, "shared_prefs.json"));
+			// Enough workers that the app's database and network work never waits for one to be made.
+			ThreadPool.SetMinThreads(32, 32);
 			_ui = new Thread(Loop) { IsBackground = true, Name = "main" };
 			_ui.Start();
 		}
@@ -169,7 +171,7 @@ namespace Android
 			while (clock.ElapsedMilliseconds < 10000)
 			{
 				var quiet = Stopwatch.GetElapsedTime(Interlocked.Read(ref _lastWork)).TotalMilliseconds;
-				if (_queue.Count == 0 && !_busy && quiet >= (_operations > 0 ? 300 : 80)) return;
+				if (_queue.Count == 0 && !_busy && ThreadPool.PendingWorkItemCount == 0 && quiet >= (_operations > 0 ? 300 : 80)) return;
 				Thread.Sleep(5);
 			}
 		}

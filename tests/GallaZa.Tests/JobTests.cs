@@ -134,6 +134,7 @@ namespace GallaZa.Tests
 			phone.StoreStops(Downing, Tower);
 			phone.Boot();
 			var favourites = phone.Run("menu actionModeFavourites", "check 3", "tap buttonConfirm2", "row 4", "tab favourites", "screen");
+			Assert.True(favourites.Contains("0: " + Tower), favourites);
 			Assert.Contains("0: " + Tower, favourites.Substring(favourites.IndexOf("tabs: address")));
 			Assert.DoesNotContain(Downing, favourites.Substring(favourites.IndexOf("tabs: address")));
 		}
@@ -258,6 +259,72 @@ namespace GallaZa.Tests
 			var purchase = Assert.Single(database.Database.Table<DbPurchase>().ToListAsync().Result);
 			Assert.Equal(("50.locations", 50), (purchase.ProductId, purchase.Locations));
 			Assert.Contains("error: ", phone.Run("tap buttonPurchaseCredits"));
+		}
+
+		[Fact]
+		public void J18_PurchaseOwnedAtStartIsConsumedAndCreditedOnce()
+		{
+			var phone = new TestPhone();
+			phone.Store.Own("20.locations", phone.Phone.PackageName);
+			phone.Boot();
+			var database = phone.Database().Initialize().Result;
+			Assert.Equal(30, database.CreditsSetting.Result);
+			Assert.Equal(1, database.Database.Table<DbPurchase>().CountAsync().Result);
+			phone.Dispose();
+			using var again = new TestPhone(phone.Home);
+			again.Boot();
+			Assert.Equal(30, again.Database().CreditsSetting.Result);
+		}
+
+		[Fact]
+		public void J19_BackClosesTabsThenModeThenScreen()
+		{
+			using var phone = new TestPhone();
+			phone.StoreStops(Downing);
+			phone.Boot();
+			Assert.Contains("tabs: [address]", phone.Run("row 3", "screen"));
+			var list = phone.Run("back", "menu actionModeDeleting", "screen");
+			Assert.Contains("buttonConfirm2: [Delete]", list);
+			Assert.DoesNotContain("tabs: [address]", list);
+			var normal = phone.Run("back", "screen");
+			InOrder(normal, "3: Add a stop", "buttonCalculateRoute");
+			Assert.DoesNotContain("buttonConfirm2", normal);
+			Assert.Contains("[finish MainActivity]", phone.Run("back"));
+			Assert.True(phone.Phone.Ended);
+		}
+
+		[Fact]
+		public void J20_RotationKeepsStopsModeAndSelection()
+		{
+			using var phone = new TestPhone();
+			phone.StoreStops(Downing, Tower, Globe);
+			phone.Boot();
+			InOrder(phone.Run("menu actionModeFavourites", "rotate", "screen"), "(landscape)", "1: " + Downing, "3: " + Tower, "4: " + Globe, "buttonConfirm2: [Add to favourites]");
+			Assert.Contains("tabs: [address]", phone.Run("menu actionModeEditing", "check 4", "rotate", "screen"));
+			InOrder(phone.Run("tab find", "type addressEditText buckingham", "wait 1500", "row 0 addressEditText", "screen"),
+				"(portrait)", "1: " + Downing, "3: " + Tower, "4: Buckingham Palace", "5: Add a stop");
+		}
+
+		[Fact]
+		public void J20_RotationDuringCalculationKeepsItGoing()
+		{
+			using var phone = new TestPhone();
+			phone.StoreStops(Downing, Tower, Globe);
+			phone.Boot();
+			InOrder(phone.Run("tap buttonCalculateRoute", "rotate", "screen"), "== ResultsActivity (landscape)", "-- dialog --", "ProgressBar");
+			InOrder(phone.Run("wait 2000", "screen"), "marker \"0: " + Downing, "marker \"1: " + Globe, "marker \"2: " + Tower);
+			Assert.Equal(8, phone.Database().CreditsSetting.Result);
+		}
+
+		[Fact]
+		public void J20_RotationFromTabletLandscapeMovesTheCalculationToTheResultsScreen()
+		{
+			using var phone = new TestPhone(tablet: true);
+			phone.StoreStops(Downing, Tower, Globe);
+			phone.Boot();
+			InOrder(phone.Run("rotate", "tap buttonCalculateRoute", "rotate", "screen"), "[start ResultsActivity]", "== ResultsActivity (portrait)", "-- dialog --", "ProgressBar");
+			InOrder(phone.Run("wait 2000", "screen"), "== ResultsActivity", "marker \"0: " + Downing, "marker \"1: " + Globe, "marker \"2: " + Tower);
+			Assert.Equal(new[] { Downing, Globe, Tower }, phone.Database().CurrentLocations.Result.Select(l => l.Description));
 		}
 	}
 }
