@@ -218,7 +218,7 @@ namespace GallaZa
                         if (exists == 0)
                         {
                             //// If we do not then save it
-                            dataAccess.Database.InsertAsync(new DbPurchase()
+                            await dataAccess.Database.InsertAsync(new DbPurchase()
                             {
                                 Token = purchase.purchaseToken,
                                 ProductId = purchase.productId,

@@ -282,7 +282,8 @@ namespace Android
 
 		View Find(string name)
 		{
-			var id = Resources.IdOf(name.StartsWith("android:") ? "@android:id/" + name.Substring(8) : "@id/" + name);
+			var own = name.StartsWith("android:") ? name.Substring(8) : name;
+			var id = own == name && Resources.HasId(name) ? Resources.IdOf("@id/" + name) : Resources.IdOf("@android:id/" + own.ToLowerInvariant());
 			return Touchable().FirstOrDefault(v => v.Id == id) ?? throw new InvalidOperationException("no view " + name + " on screen");
 		}
 
@@ -467,6 +468,8 @@ namespace Android.Content.Res
 			var key = reference.Replace("@+", "@").TrimStart('@');
 			return _ids.TryGetValue(key, out var id) ? id : throw new InvalidOperationException("no resource " + reference);
 		}
+
+		internal bool HasId(string name) => _ids.ContainsKey("id/" + name);
 
 		internal string NameOf(int id) => _names.TryGetValue(id, out var name) ? (name.Item1.StartsWith("android:") ? "android:" : "") + name.Item2 : null;
 

@@ -258,6 +258,7 @@ namespace GallaZa.Tests
 			Assert.Equal(51, database.CreditsSetting.Result);
 			var purchase = Assert.Single(database.Database.Table<DbPurchase>().ToListAsync().Result);
 			Assert.Equal(("50.locations", 50), (purchase.ProductId, purchase.Locations));
+			Assert.Empty(phone.Store.GetPurchases(3, phone.Phone.PackageName, "inapp", null).GetStringArrayList("INAPP_PURCHASE_DATA_LIST"));
 			Assert.Contains("error: ", phone.Run("tap buttonPurchaseCredits"));
 		}
 
