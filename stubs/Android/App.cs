@@ -60,8 +60,6 @@ namespace Android.App
 			LayoutInflater.Inflate(layoutResId, Content, true);
 		}
 
-		public View FindViewById(int id) => Content.FindViewById(id);
-		public T FindViewById<T>(int id) where T : View => Content.FindViewById<T>(id);
 		public void Finish() => Phone.Current.Post(() => Phone.Current.FinishActivity(this));
 		public void RunOnUiThread(Action action) { if (Phone.Current.OnUiThread) action(); else Phone.Current.Post(action); }
 
@@ -115,8 +113,6 @@ namespace Android.App
 			Content.DispatchAttached(false);
 			foreach (var dialog in Dialogs.ToList()) dialog.Dismiss();
 		}
-
-		internal bool Dispatch(int requestCode, Result result, Intent data) { OnActivityResult(requestCode, result, data); return true; }
 	}
 
 	public class Dialog : Java.Lang.Object
@@ -277,8 +273,6 @@ namespace Android.Support.V4.App
 		public bool IsInLayout => InLayout;
 		public bool IsDetached => Detached;
 		public View View { get; internal set; }
-		public string Tag => TagName;
-		public int Id => FragmentId;
 		public Resources Resources => Activity?.Resources ?? throw new InvalidOperationException("Fragment " + GetType().Name + " not attached to Activity");
 		public void SetHasOptionsMenu(bool hasMenu) { HasMenu = hasMenu; if (IsAdded) Activity.SupportInvalidateOptionsMenu(); }
 		public void StartActivity(Intent intent) => Activity.StartActivity(intent);

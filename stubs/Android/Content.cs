@@ -16,8 +16,6 @@ namespace Android.OS
 		T Get<T>(string key, T fallback) => _values.TryGetValue(key, out var v) && v is T t ? t : fallback;
 		public void PutInt(string key, int value) => _values[key] = value;
 		public int GetInt(string key) => Get(key, 0);
-		public void PutString(string key, string value) => _values[key] = value;
-		public string GetString(string key) => Get<string>(key, null);
 		public void PutStringArrayList(string key, IList<string> value) => _values[key] = value.ToList();
 		public IList<string> GetStringArrayList(string key) => Get<IList<string>>(key, null);
 		public void PutParcelable(string key, Java.Lang.Object value) => _values[key] = value;
@@ -73,7 +71,6 @@ namespace Android.Content
 			: name == LocationService ? new Android.Locations.LocationManager() : (Java.Lang.Object)null;
 		public virtual void StartActivity(Intent intent) => Phone.Current.Post(() => Phone.Current.Launch(intent));
 		public void StartActivity(Type type) => StartActivity(new Intent(this, type));
-		public string GetString(int id) => Resources.GetString(id);
 	}
 
 	public class ContextWrapper : Context { }
@@ -141,7 +138,6 @@ namespace Android.Content
 		ISharedPreferencesEditor PutInt(string key, int value);
 		ISharedPreferencesEditor PutBoolean(string key, bool value);
 		bool Commit();
-		void Apply();
 	}
 
 	public interface ISharedPreferencesOnSharedPreferenceChangeListener
@@ -161,7 +157,6 @@ namespace Android.Content.PM
 
 	public class PackageInfo : Java.Lang.Object
 	{
-		public string PackageName => Phone.Current.PackageName;
 		public int VersionCode => Phone.Current.VersionCode;
 		public string VersionName => Phone.Current.VersionName;
 		public ApplicationInfo ApplicationInfo => new ApplicationInfo();

@@ -49,8 +49,6 @@ namespace Java.Lang
 		public Type Type { get; private set; }
 		public static Class FromType(Type type) => new Class { Type = type };
 	}
-
-	public interface ICharSequence { }
 }
 
 namespace Java.IO
@@ -59,7 +57,6 @@ namespace Java.IO
 	{
 		public File(string path) { Path = path; Directory.CreateDirectory(path); }
 		public string Path { get; private set; }
-		public string AbsolutePath => Path;
 	}
 }
 

@@ -57,7 +57,6 @@ namespace Android.Gms.Maps
 
 	public static class CameraUpdateFactory
 	{
-		public static CameraUpdate NewLatLng(LatLng latLng) => new CameraUpdate("at " + GoogleMap.Format(latLng));
 		public static CameraUpdate NewLatLngZoom(LatLng latLng, float zoom) => new CameraUpdate("at " + GoogleMap.Format(latLng) + " zoom " + zoom.ToString(CultureInfo.InvariantCulture));
 		public static CameraUpdate NewLatLngBounds(LatLngBounds bounds, int padding) => new CameraUpdate("bounds " + GoogleMap.Format(bounds.Southwest) + " to " + GoogleMap.Format(bounds.Northeast));
 	}

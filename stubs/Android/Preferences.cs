@@ -68,7 +68,6 @@ namespace Android.Preferences
 			public ISharedPreferencesEditor PutInt(string key, int value) { _changes[key] = value; return this; }
 			public ISharedPreferencesEditor PutBoolean(string key, bool value) { _changes[key] = value; return this; }
 			public bool Commit() { _owner.Commit(_changes); return true; }
-			public void Apply() => Commit();
 		}
 	}
 

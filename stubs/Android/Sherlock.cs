@@ -157,7 +157,6 @@ namespace Xamarin.ActionbarSherlockBinding.App
 		}
 
 		internal static IEnumerable<string> Render(IMenu menu) => ((Menu)menu).Items.Select(i => Phone.Current.Resources.NameOf(i.ItemId) + " \"" + i.Title + "\"");
-		internal static IMenuItem Item(IMenu menu, int id) => menu.FindItem(id);
 		internal static IMenuItem Expanded(IMenu menu) => ((Menu)menu)?.Items.FirstOrDefault(i => i.IsActionViewExpanded);
 	}
 }

@@ -57,7 +57,6 @@ namespace Android.Views
 		public ViewGroup Parent { get; internal set; }
 		public IBinder WindowToken => null;
 		public event EventHandler Click;
-		internal bool HasClick => Click != null;
 		internal bool Attached;
 
 		public bool PerformClick()
@@ -119,7 +118,6 @@ namespace Android.Views
 		readonly List<View> _children = new List<View>();
 		public ViewGroup(Context context, IAttributeSet attrs = null) : base(context, attrs) { }
 		internal override IEnumerable<View> Children => _children;
-		public int ChildCount => _children.Count;
 
 		public void AddView(View child)
 		{
@@ -543,8 +541,6 @@ namespace Android.Widget
 				if (Rows[i] is ICheckable checkable) checkable.Checked = _checked.Contains(i);
 		}
 
-		public bool IsItemChecked(int position) => _checked.Contains(position);
-
 		public void SetItemChecked(int position, bool value)
 		{
 			if (ChoiceMode == ChoiceMode.None) return;
@@ -580,7 +576,6 @@ namespace Android.Widget
 
 		public TabHost(Context context, IAttributeSet attrs = null) : base(context, attrs) { }
 		public event EventHandler<TabChangeEventArgs> TabChanged;
-		public int CurrentTab => _current;
 		public string CurrentTabTag => _current < 0 ? null : _tabs[_current].Tag;
 		internal IEnumerable<string> Tags => _tabs.Select(t => t.Tag);
 		public TabSpec NewTabSpec(string tag) => new TabSpec(tag);
