@@ -405,7 +405,8 @@ namespace Android
 			if (top == null) return "(no activity)" + System.Environment.NewLine;
 			var lines = new List<string> { "== " + top.GetType().Name + " (" + (Landscape ? "landscape" : "portrait") + ") ==" };
 			var menu = Menu(top);
-			if (menu != null && OptionsMenu.Render(menu).Any()) lines.Add("menu: " + string.Join(", ", OptionsMenu.Render(menu)));
+			var items = menu == null ? new List<string>() : OptionsMenu.Render(menu).ToList();
+			if (items.Count > 0) lines.Add("menu: " + string.Join(", ", items));
 			var expanded = OptionsMenu.Expanded(menu);
 			if (expanded != null) lines.AddRange(expanded.ActionView.Shown(false).SelectMany(v => v.Render()).Select(l => "action view: " + l));
 			if (top is Android.Preferences.PreferenceActivity preferences) lines.AddRange(preferences.Render());
