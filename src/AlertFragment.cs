@@ -10,7 +10,7 @@ namespace GallaZa
     /// Alert with OK and, when a confirm action is given, Cancel; text and action are static so a
     /// fragment recreated with the parameterless constructor still shows them.
     /// </summary>
-    public class AlertFragment : DialogFragment
+    public class AlertFragment : Android.Support.V4.App.DialogFragment
     {
         public static string Title { get; private set; }
 

@@ -86,7 +86,8 @@ namespace GallaZa
                     // Shows a search icon on the right while the lookup runs; cleared after.
                     SetCompoundDrawablesWithIntrinsicBounds(0, 0, Resource.Drawable.abc_textfield_search_default_mtrl_alpha, 0);
                     var autocomplete = await _resolver.Autocomplete(address);
-                    if (autocomplete != null)
+                    // A result that a newer edit or pick has outdated is dropped too.
+                    if (autocomplete != null && textChangedTicks == TextChangedTicks)
                     {
                         // A fresh adapter replaces the old list; a null result keeps previous
                         // suggestions.

@@ -18,7 +18,7 @@ namespace GallaZa
 		public override View GetView(int position, View convertView, ViewGroup parent)
 		{
 			// Null convertView gets a freshly inflated built-in two-line layout.
-			var layout = (convertView ?? Context.LayoutInflater.Inflate(Android.Resource.Layout.TwoLineListItem, null)) as TwoLineListItem;
+			var layout = (convertView ?? Context.LayoutInflater.Inflate(Android.Resource.Layout.SimpleListItem2, null)) as TwoLineListItem;
 			var match = this[position];
 
 			if (layout != null)

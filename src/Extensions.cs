@@ -9,6 +9,7 @@ using Android.Gms.Maps.Model;
 using Android.Support.V4.App;
 using global::Xamarin.Contacts;
 using global::Xamarin.Geolocation;
+using Fragment = Android.Support.V4.App.Fragment;
 
 namespace GallaZa
 {

@@ -47,7 +47,7 @@ namespace GallaZa
 		{
 			// Radios take precedence over checks, and checks over stars; with none set a plain
 			// two-line item is used.
-			var resource = _radios ? Resource.Layout.CheckableRadioTwoLineListItem : _checks ? Resource.Layout.CheckableCheckTwoLineListItem : _stars ? Resource.Layout.CheckableStarTwoLineListItem : Android.Resource.Layout.TwoLineListItem;
+			var resource = _radios ? Resource.Layout.CheckableRadioTwoLineListItem : _checks ? Resource.Layout.CheckableCheckTwoLineListItem : _stars ? Resource.Layout.CheckableStarTwoLineListItem : Android.Resource.Layout.SimpleListItem2;
 			var layout = (convertView ?? Context.LayoutInflater.Inflate(resource, null)) as TwoLineListItem;
 
 			layout.Tag = position;

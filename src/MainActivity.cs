@@ -192,9 +192,9 @@ namespace GallaZa
 				return;
 			}
 
-			// A separate activity is only started once the location has resolved, since its
-			// coordinates must go into the intent right away.
-			if (!onlySameActivity && place.Location.IsCompleted)
+			// A separate activity is only started once the location has resolved to coordinates,
+			// since they must go into the intent right away.
+			if (!onlySameActivity && place.Location.Status == TaskStatus.RanToCompletion && place.Location.Result != null)
 			{
 				StartResultsActivity (intent => 
 				{

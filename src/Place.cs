@@ -12,10 +12,14 @@ namespace GallaZa
         public Task<LatLng> Location { get; set; }
 
         /// <summary>
-        /// Blocks until the Location task completes, and throws if it faulted or was never set.
+        /// Blocks until the Location task completes, and throws if it faulted or was never set; a
+        /// lookup that found nothing gives null.
         /// </summary>
         public Location ToLocation()
         {
+            if (Location.Result == null)
+                return null;
+
             lock (Location.Result)
             {
                 var location = new Location();

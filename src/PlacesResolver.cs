@@ -48,7 +48,9 @@ namespace GallaZa
 
         /// <summary>
         /// Every failure, whether network, non-success status or unparsable body, is swallowed and
-        /// returned as null, so callers must treat null as no result.
+        /// returned as null, so callers must treat null as no result. Its continuations, and those
+        /// of GetLocation, run off the UI thread, so a caller blocking there on a Location task
+        /// still sees it complete.
         /// </summary>
         private async Task<JObject> GetJsonGoogleApiResult(string placeApi, string apiQuery, bool sensor, bool addKey)
         {
@@ -57,14 +59,14 @@ namespace GallaZa
                 JObject jsonResult = null;
 
                 // Dispatch HTTP request
-                var httpResponse = await _http.GetAsync(GenerateUri(placeApi, apiQuery, sensor, addKey));
+                var httpResponse = await _http.GetAsync(GenerateUri(placeApi, apiQuery, sensor, addKey)).ConfigureAwait(false);
 
                 // A non-success status throws here, and the catch below turns it into a null
                 // result.
                 httpResponse.EnsureSuccessStatusCode();
 
                 // Get result from HTTP response
-                jsonResult = JObject.Parse(await httpResponse.Content.ReadAsStringAsync());
+                jsonResult = JObject.Parse(await httpResponse.Content.ReadAsStringAsync().ConfigureAwait(false));
 
                 return jsonResult;
             }
@@ -78,9 +80,10 @@ namespace GallaZa
         private async Task<LatLng> GetLocation(string reference)
         {
             // Dispatch HTTP request
-            var jsonResult = await GetJsonGoogleApiResult("place/details", string.Format("reference={0}", reference), false, true);
+            var jsonResult = await GetJsonGoogleApiResult("place/details", string.Format("reference={0}", reference), false, true).ConfigureAwait(false);
 
-            var location = jsonResult == null ? null : jsonResult["result"]["geometry"]["location"];
+            // A status other than OK comes with no result, which gives null like a failed request.
+            var location = jsonResult == null || jsonResult["result"] == null ? null : jsonResult["result"]["geometry"]["location"];
 
             return location == null ? null : new LatLng(location["lat"].Value<double>(), location["lng"].Value<double>());
         }

@@ -9,7 +9,7 @@ namespace GallaZa
     /// Non-cancelable progress dialog; the latest constructed instance is published through
     /// Instance so other code can read or push the percentage.
     /// </summary>
-    public class ProgressFragment : DialogFragment
+    public class ProgressFragment : Android.Support.V4.App.DialogFragment
     {
         private int _percentage;
 
@@ -21,8 +21,8 @@ namespace GallaZa
         public static ProgressFragment Instance { get; private set; }
 
         /// <summary>
-        /// Setting before the dialog exists only stores the value; views update once Dialog is
-        /// non-null.
+        /// Setting before the dialog exists only stores the value, which OnStart then shows; views
+        /// update once Dialog is non-null.
         /// </summary>
         public int Percentage
         {
@@ -48,6 +48,12 @@ namespace GallaZa
             var result = builder.Create();
             result.SetCanceledOnTouchOutside(false);
             return result;
+        }
+
+        public override void OnStart()
+        {
+            base.OnStart();
+            Percentage = _percentage;
         }
     }
 }

@@ -100,11 +100,17 @@ namespace GallaZa
 		{
 			get
 			{
-				// Each read attaches a new Opened handler that is never removed; a second Opened
-				// event would make SetResult throw.
+				// Each read attaches an Opened handler that removes itself when the socket opens.
 				var tcs = new TaskCompletionSource<bool>();
+				var socketIo = SocketIo;
+				EventHandler opened = null;
 
-				SocketIo.Opened += (a, c) => tcs.SetResult(true);
+				opened = (a, c) =>
+				{
+					socketIo.Opened -= opened;
+					tcs.TrySetResult(true);
+				};
+				socketIo.Opened += opened;
 
 				return tcs.Task;
 			}
@@ -405,7 +411,7 @@ namespace GallaZa
 					var directions = result["directions"].ToString();
 	
 					var copyrights = from c in result["copyrights"] select string.Format("<li>{0}</li>", c.ToString());
-					var copyrightsStr = copyrights.Aggregate((x, y) => x + y);
+					var copyrightsStr = copyrights.Aggregate(string.Empty, (x, y) => x + y);
 					var miles = result["miles"].Value<double>();
 					var minutes = result["minutes"].Value<double>();
 
@@ -472,7 +478,7 @@ namespace GallaZa
 				string value = data.Json.Args[0] as string;
 				// Progress arrives as text such as "42.5%"; the sign is stripped and the value
 				// rounded to an int, 42 here.
-				int progressValue = Convert.ToInt32(Convert.ToDouble(value.Replace("%", string.Empty)));
+				int progressValue = Convert.ToInt32(Convert.ToDouble(value.Replace("%", string.Empty), System.Globalization.CultureInfo.InvariantCulture));
 
 				ProgressFragment.Instance.Activity.RunOnUiThread(() => { ProgressFragment.Instance.Percentage = progressValue; });
 			}
@@ -581,10 +587,9 @@ namespace GallaZa
 
 		private static List<LatLng> DecodePolylinePoints(string encodedPoints)
 		{
-			// Callers pass the result straight to ToArray, so a null return here makes that call
-			// throw.
+			// No points were encoded, so the line has none.
 			if (encodedPoints == null || encodedPoints == string.Empty)
-				return null;
+				return new List<LatLng>();
 
 			var poly = new List<LatLng>();
 

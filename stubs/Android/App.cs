@@ -216,6 +216,12 @@ namespace Android.App
 			public AlertDialog Create() => _dialog;
 		}
 	}
+
+	// The platform's own fragments, which the app does not use: they stand here, as on a phone, beside the
+	// support library's of the same names.
+	public class Fragment : Java.Lang.Object { }
+
+	public class DialogFragment : Fragment { }
 }
 
 namespace Android.Support.V4.App

@@ -175,7 +175,8 @@ namespace Android.Views
 				return new TextView(_context) { Id = Android.Resource.Id.Text1 };
 			if (resource != Android.Resource.Layout.TwoLineListItem && resource != Android.Resource.Layout.SimpleListItem2)
 				return null;
-			var item = new TwoLineListItem(_context);
+			// simple_list_item_2's root is a TwoLineListItem; two_line_list_item's is a plain LinearLayout.
+			ViewGroup item = resource == Android.Resource.Layout.SimpleListItem2 ? new TwoLineListItem(_context) : new LinearLayout(_context);
 			item.AddView(new TextView(_context) { Id = Android.Resource.Id.Text1 });
 			item.AddView(new TextView(_context) { Id = Android.Resource.Id.Text2 });
 			item.FinishInflate();

@@ -186,6 +186,34 @@ namespace GallaZa.Tests
 		}
 
 		[Fact]
+		public void J13_CalculateWhileAStopIsStillBeingLookedUp()
+		{
+			using var phone = new TestPhone();
+			phone.StoreStops(Downing);
+			phone.Boot();
+			using var api = new PlacesApi(Tower, Places[Tower], 3000);
+			var run = Task.Run(() => phone.Run("row 3", "tab find", "type addressEditText tower", "wait 1500", "row 0 addressEditText", "tap buttonCalculateRoute", "wait 2000", "screen"));
+			Assert.True(run.Wait(30000), "the phone hangs");
+			InOrder(run.Result, "== ResultsActivity", "marker \"0: " + Downing, "marker \"1: " + Tower);
+		}
+
+		[Fact]
+		public void J13_AStopThatCannotBeFoundIsRefusedWithoutCrashing()
+		{
+			using var phone = new TestPhone();
+			phone.StoreStops(Downing);
+			phone.Boot();
+			using var api = new PlacesApi("Nowhere Lane", null);
+			Assert.Contains("3: Nowhere Lane", phone.Run("row 3", "tab find", "type addressEditText nowhere", "wait 1500", "row 0 addressEditText", "screen"));
+			var shown = phone.Run("row 3", "screen");
+			Assert.DoesNotContain("E/AndroidRuntime", shown);
+			Assert.DoesNotContain("ResultsActivity", shown);
+			var calculated = phone.Run("tap buttonCalculateRoute", "wait 1500", "screen");
+			Assert.DoesNotContain("E/AndroidRuntime", calculated);
+			InOrder(calculated, "== ResultsActivity", "title: No Route", "message: The route server answered: INVALID_REQUEST");
+		}
+
+		[Fact]
 		public void J14_DirectionsOfTheLastRouteBlankWhileDirty()
 		{
 			using var phone = new TestPhone();

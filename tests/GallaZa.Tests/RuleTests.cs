@@ -59,7 +59,7 @@ namespace GallaZa.Tests
 			var decode = typeof(ResultTabsFragment).GetMethod("DecodePolylinePoints", BindingFlags.NonPublic | BindingFlags.Static);
 			var points = (List<LatLng>)decode.Invoke(null, new object[] { "_p~iF~ps|U_ulLnnqC_mqNvxq`@" });
 			Assert.Equal(new[] { (38.5, -120.2), (40.7, -120.95), (43.252, -126.453) }, points.Select(p => (p.Latitude, p.Longitude)));
-			Assert.Null(decode.Invoke(null, new object[] { "" }));
+			Assert.Empty((List<LatLng>)decode.Invoke(null, new object[] { "" }));
 		}
 
 		[Theory]

@@ -35,7 +35,7 @@ namespace GallaZa.Tests
 			Phone = Device.Program.Start(Home, tablet, out Store);
 		}
 
-		static int FreePort()
+		internal static int FreePort()
 		{
 			var listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();
