@@ -1,5 +1,3 @@
-using Android.Gms.Maps.Model;
-using System.Globalization;
 using System;
 using Xamarin.Contacts;
 using System.Linq;
