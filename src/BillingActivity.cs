@@ -71,9 +71,9 @@ namespace GallaZa
                 this.BindService(new Intent("com.android.vending.billing.InAppBillingService.BIND"), this, Bind.AutoCreate);  
         }
 
-        protected override void PopuplateRuntimeState(ResultsRuntimeState runtimeState)
+        protected override void PopulateRuntimeState(ResultsRuntimeState runtimeState)
         {
-            base.PopuplateRuntimeState(runtimeState); 
+            base.PopulateRuntimeState(runtimeState); 
             this._statePreserved = true;
         }
 

@@ -42,7 +42,7 @@ namespace GallaZa
             get { return !HasRuntimeState ? null : new ResultsRuntimeState(); }
         }
 
-        protected virtual void PopuplateRuntimeState(ResultsRuntimeState runtimeState)
+        protected virtual void PopulateRuntimeState(ResultsRuntimeState runtimeState)
         {
             // Keeps the live socket and namespace so the calculation continues after rotation,
             // plus the progress shown; percentage is 0 without a dialog.
@@ -59,13 +59,13 @@ namespace GallaZa
         }
 
         /// <summary>
-        /// Sealed so subclasses adjust only through RuntimeStateObject and PopuplateRuntimeState;
+        /// Sealed so subclasses adjust only through RuntimeStateObject and PopulateRuntimeState;
         /// the state is wrapped to pass as a Java object.
         /// </summary>
         public sealed override Java.Lang.Object OnRetainCustomNonConfigurationInstance()
         {
             var runtimeState = RuntimeStateObject;
-            PopuplateRuntimeState(runtimeState);
+            PopulateRuntimeState(runtimeState);
             return runtimeState == null ? null : new JavaContainer<ResultsRuntimeState>(runtimeState);
         }
     }

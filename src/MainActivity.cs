@@ -38,7 +38,7 @@ namespace GallaZa
 			get
 			{
 				// Without the location fragment there are no stops to keep, so the base state is
-				// enough; otherwise a MainRuntimeState is returned for PopuplateRuntimeState to
+				// enough; otherwise a MainRuntimeState is returned for PopulateRuntimeState to
 				// fill.
 				return this.LocationFragment == null ? base.RuntimeStateObject : new MainRuntimeState ();
 			}
@@ -70,9 +70,9 @@ namespace GallaZa
 		}
 
 
-		protected override void PopuplateRuntimeState (ResultsRuntimeState runtimeState)
+		protected override void PopulateRuntimeState (ResultsRuntimeState runtimeState)
 		{
-			base.PopuplateRuntimeState (runtimeState);
+			base.PopulateRuntimeState (runtimeState);
 
 			var mainRuntime = runtimeState as MainRuntimeState;
 			if (mainRuntime != null)
