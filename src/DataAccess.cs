@@ -346,20 +346,20 @@ namespace GallaZa
 
 				// Skip keeps the newest maxRecents rows; a limit of zero or less clears the flag
 				// on every row.
-				var tasks1 = (await RecentLocations).Skip(maxRecents).Select(l => { l.IsRecent = false; return _conn.UpdateAsync(l); }).ToArray();
-				if(tasks1.Length > 0) {
-					await Task.WhenAll(tasks1);
+				var recentTasks = (await RecentLocations).Skip(maxRecents).Select(l => { l.IsRecent = false; return _conn.UpdateAsync(l); }).ToArray();
+				if(recentTasks.Length > 0) {
+					await Task.WhenAll(recentTasks);
 				}
 
-				var tasks2 = (await FavouriteLocations).Skip(maxFavourites).Select(l => { l.IsFavourite = false; return _conn.UpdateAsync(l); }).ToArray();
-				if(tasks2.Length > 0) {
-					await Task.WhenAll(tasks2);
+				var favouriteTasks = (await FavouriteLocations).Skip(maxFavourites).Select(l => { l.IsFavourite = false; return _conn.UpdateAsync(l); }).ToArray();
+				if(favouriteTasks.Length > 0) {
+					await Task.WhenAll(favouriteTasks);
 				}
 
 				// Must run last, because the two steps above can leave rows with no flag set.
-				var tasks3 = (await UnusedLocations).Select(l => _conn.DeleteAsync(l)).ToArray();
-				if(tasks3.Length > 0) {
-					await Task.WhenAll(tasks3);
+				var unusedTasks = (await UnusedLocations).Select(l => _conn.DeleteAsync(l)).ToArray();
+				if(unusedTasks.Length > 0) {
+					await Task.WhenAll(unusedTasks);
 				}
 			}
 			catch(SQLiteException) { }

@@ -129,16 +129,16 @@ namespace GallaZa
             {
                 // A null slot stands for a missing depot at index 0; when nothing is loaded yet
                 // the single null makes index 0 replaceable.
-                var row = Places ?? new Place[1];
+                var places = Places ?? new Place[1];
                 var selectedPlaceIndex = SelectedPlaceIndex;
 
                 // Union is a set operation: equal references collapse, so a place already in the
                 // list shifts later indices. The result is lazy and is re-evaluated on each
                 // enumeration.
                 Places =
-                    row.Take(selectedPlaceIndex)
+                    places.Take(selectedPlaceIndex)
                     .Union(new[] { place })
-                    .Union(row.Skip(selectedPlaceIndex + 1));
+                    .Union(places.Skip(selectedPlaceIndex + 1));
 
                 if (popBackStack)
                 {
@@ -480,14 +480,14 @@ namespace GallaZa
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            var returnVal = inflater.Inflate(Resource.Layout.LocationFragment, container, false);
+            var view = inflater.Inflate(Resource.Layout.LocationFragment, container, false);
 
             // Checking both tags prevents adding a second list after recreation, when the fragment
             // manager has restored a child already.
             if (LocationsFragment == null && LocationTabsFragment == null)
                 ChildFragmentManager.BeginTransaction().Add(Resource.Id.LocationFragmentContainer, new LocationsFragment(), LocationsFragmentName).Commit();
 
-            return returnVal;
+            return view;
         }
     }
 }

@@ -105,19 +105,19 @@ namespace GallaZa
 
 		public override void OnBackPressed ()
 		{
-			var location = this.LocationFragment;
+			var locationFragment = this.LocationFragment;
 
 			// Back first closes any nested child fragment, then leaves a special locations mode,
 			// and only after both leaves the activity.
-			if (location != null && location.ChildFragmentManager.BackStackEntryCount > 0)
+			if (locationFragment != null && locationFragment.ChildFragmentManager.BackStackEntryCount > 0)
 			{
-				location.ChildFragmentManager.PopBackStack ();
+				locationFragment.ChildFragmentManager.PopBackStack ();
 				return;
 			}
 
-			if (location != null && location.LocationsMode != LocationsMode.Normal)
+			if (locationFragment != null && locationFragment.LocationsMode != LocationsMode.Normal)
 			{
-				location.LocationsMode = LocationsMode.Normal;
+				locationFragment.LocationsMode = LocationsMode.Normal;
 				return;
 			}
 
@@ -126,13 +126,13 @@ namespace GallaZa
 
 		public void CalculateRoute ()
 		{
-			var location = this.LocationFragment;
-			if (location != null)
+			var locationFragment = this.LocationFragment;
+			if (locationFragment != null)
 			{
 				// Deferred query: each stop is converted when enumerated, whether by the in-place
 				// results pane or by the serializer.
 				var locations = 
-					from p in location.Places 
+					from p in locationFragment.Places 
 					select p.ToLocation ();
 
 				var results = this.ResultTabsFragment;
@@ -166,10 +166,10 @@ namespace GallaZa
 		{
 			try
 			{
-				var locations = this.LocationFragment;
-				if (locations != null)
+				var locationFragment = this.LocationFragment;
+				if (locationFragment != null)
 				{
-					locations.ReIndexCurrentLocations (map);
+					locationFragment.ReIndexCurrentLocations (map);
 				}
 			}
             catch (Exception)

@@ -105,7 +105,7 @@ namespace GallaZa
 				var socketIo = SocketIo;
 				EventHandler opened = null;
 
-				opened = (a, c) =>
+				opened = (sender, e) =>
 				{
 					socketIo.Opened -= opened;
 					tcs.TrySetResult(true);
@@ -415,7 +415,7 @@ namespace GallaZa
 					var miles = result["miles"].Value<double>();
 					var minutes = result["minutes"].Value<double>();
 
-					var bothTask = database.ReIndexCurrentLocations(route);
+					var reIndexTask = database.ReIndexCurrentLocations(route);
 					var directionsTask = database.SetSetting(Settings.Directions, directions);
 					var copyrightsTask = database.SetSetting(Settings.Copyrights, copyrightsStr);
 					var milesTask = database.SetSetting(Settings.Miles, miles);
@@ -423,7 +423,7 @@ namespace GallaZa
 					var dirtyTask = database.SetSetting(Settings.Dirty, false);
 
 					// Null tasks are filtered out, so a save that returns no task is not awaited.
-					await Task.WhenAll(new[] { bothTask, directionsTask, copyrightsTask, milesTask, minutesTask, dirtyTask }.Where(t => t != null));
+					await Task.WhenAll(new[] { reIndexTask, directionsTask, copyrightsTask, milesTask, minutesTask, dirtyTask }.Where(t => t != null));
 
 					int credits = await database.CreditsSetting;
 					// Charges one credit per stop after the start, e.g. 5 stops cost 4 credits;
@@ -437,14 +437,14 @@ namespace GallaZa
 						MapResultsFragment.Instance.Activity.RunOnUiThread(() => { if (MainActivity != null) MainActivity.ReIndexCurrentLocations(route); });
 					}
 
-					var overallStore = new List<PolylineOptions>();
+					var routeLines = new List<PolylineOptions>();
 
-					foreach (var polylines in result["polylines"])
+					foreach (var polyline in result["polylines"])
 					{
-						var points = DecodePolylinePoints(polylines.ToString()).ToArray();
+						var points = DecodePolylinePoints(polyline.ToString()).ToArray();
 						var polyOption = new PolylineOptions().Add(points);
 					
-						overallStore.Add(StylePolyOption(polyOption));
+						routeLines.Add(StylePolyOption(polyOption));
 
 						if (MapResultsFragment.Instance != null && MapResultsFragment.Instance.Activity != null)
 						{
@@ -452,7 +452,7 @@ namespace GallaZa
 						}
 					}
 
-					var storeRouteLinesTask = database.StoreRouteLines(overallStore);
+					var storeRouteLinesTask = database.StoreRouteLines(routeLines);
 
 					if (MapResultsFragment.Instance != null && MapResultsFragment.Instance.Activity != null)
 					{
@@ -488,11 +488,11 @@ namespace GallaZa
 		{
 			var headers = new NameValueCollection();
 
-			var applicationInfo = Activity.PackageManager.GetPackageInfo(Activity.PackageName, PackageInfoFlags.MatchDefaultOnly);
+			var packageInfo = Activity.PackageManager.GetPackageInfo(Activity.PackageName, PackageInfoFlags.MatchDefaultOnly);
 			string referer = new UriBuilder { Scheme = System.Uri.UriSchemeHttp, Host = "www.journeycalc.example" }.ToString();
 
 			headers.Add("Referer", referer);
-			headers.Add("User-Agent", string.Format("{0}/{1} (Google Play) Android ({2}; {3}; {4})", applicationInfo.ApplicationInfo.NonLocalizedLabel.ToString(), applicationInfo.VersionName, global::Android.OS.Build.VERSION.Release, global::Android.OS.Build.Manufacturer, global::Android.OS.Build.Model));
+			headers.Add("User-Agent", string.Format("{0}/{1} (Google Play) Android ({2}; {3}; {4})", packageInfo.ApplicationInfo.NonLocalizedLabel.ToString(), packageInfo.VersionName, global::Android.OS.Build.VERSION.Release, global::Android.OS.Build.Manufacturer, global::Android.OS.Build.Model));
 
 			// Handlers are detached before disposing, so closing the old socket does not trigger
 			// SharedErrorHandler.

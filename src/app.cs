@@ -31,12 +31,12 @@ namespace GallaZa
 
 		public override View OnCreateView (LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
-			var label = inflater.Inflate (Resource.Layout.DirectionsFragment, container, false) as WebView;
+			var webView = inflater.Inflate (Resource.Layout.DirectionsFragment, container, false) as WebView;
 
-			label.SetWebViewClient (new WebViewClient ());
-			label.Settings.JavaScriptEnabled = true;
-			LoadDirections (label);
-			return label;
+			webView.SetWebViewClient (new WebViewClient ());
+			webView.Settings.JavaScriptEnabled = true;
+			LoadDirections (webView);
+			return webView;
 		}
 
 		/// <summary>
