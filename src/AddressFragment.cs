@@ -123,9 +123,8 @@ namespace GallaZa
 						if (currentAddressItem != null)
 						{
 							currentAddressItem.Text1.Text = _currentPlace.Description;
-							var text2 = currentAddressItem.Text2;
 							var currentLatLong = await _currentPlace.Location;
-							text2.Text = currentLatLong.ToDescription ();
+							currentAddressItem.Text2.Text = currentLatLong.ToDescription ();
 						}
 
 						currentLocationButton.Text = activity.Resources.GetString (Resource.String.current_location);

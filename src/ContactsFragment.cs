@@ -13,8 +13,6 @@ using Android.Views.InputMethods;
 using Android.Support.V4.View;
 using Android.Content.PM;
 using Android.Graphics;
-using CancellationTokenSource = System.Threading.CancellationTokenSource;
-using SystemStringComparison = System.StringComparison;
 
 namespace GallaZa
 {

@@ -44,21 +44,19 @@ namespace GallaZa {
 			// stops, and a null value gives an adapter with neither.
 			set
 			{
-				{
-					// show depot if set:
-					var depotLocationsAdapter = new DepotAndLocationsAdapter(this.Activity, value?.FirstOrDefault(), value?.Skip(1), (LocationFragment?.LocationsMode == LocationsMode.Editing), (LocationFragment?.LocationsMode == LocationsMode.Deleting), (LocationFragment?.LocationsMode == LocationsMode.Favourites));
-					depotLocationsAdapter.ViewChecked += ViewCheckedHandler;
-					// Detaches the handler from the old adapter so it does not keep calling back
-					// after being replaced.
-					if (ListAdapter is LocationsAdapter)
-						(ListAdapter as LocationsAdapter).ViewChecked -= ViewCheckedHandler;
+				// show depot if set:
+				var depotLocationsAdapter = new DepotAndLocationsAdapter(this.Activity, value?.FirstOrDefault(), value?.Skip(1), (LocationFragment?.LocationsMode == LocationsMode.Editing), (LocationFragment?.LocationsMode == LocationsMode.Deleting), (LocationFragment?.LocationsMode == LocationsMode.Favourites));
+				depotLocationsAdapter.ViewChecked += ViewCheckedHandler;
+				// Detaches the handler from the old adapter so it does not keep calling back
+				// after being replaced.
+				if (ListAdapter is LocationsAdapter)
+					(ListAdapter as LocationsAdapter).ViewChecked -= ViewCheckedHandler;
 
-					this.ListAdapter = depotLocationsAdapter;
-					// Button state depends on the new adapter's contents, so it is refreshed only
-					// after the adapter is swapped in.
-					UpdateButtonMode();
-					UpdateButtonText();
-				}
+				this.ListAdapter = depotLocationsAdapter;
+				// Button state depends on the new adapter's contents, so it is refreshed only
+				// after the adapter is swapped in.
+				UpdateButtonMode();
+				UpdateButtonText();
 			}
 		}
 
@@ -151,7 +149,7 @@ namespace GallaZa {
 			// selection just exits the mode.
 			activeFragment.LocationsMode = LocationsMode.Normal;
 
-				Instance?.UpdateButtonText();
+			Instance?.UpdateButtonText();
         }
 
 		async Task FavouritePositions(IEnumerable<int> favouritePositions)
@@ -220,8 +218,7 @@ namespace GallaZa {
 			{
 				var dirtyTask = database.DirtySetting;
 				var creditsTask = database.CreditsSetting;
-				var tasks = Task.WhenAll(dirtyTask, creditsTask);
-				await tasks;
+				await Task.WhenAll(dirtyTask, creditsTask);
 
 				var locationAdapter = ListAdapter as LocationsAdapter;
 				if (locationAdapter != null && this.View != null)

@@ -56,8 +56,6 @@ namespace GallaZa
         {
             try
             {
-                JObject jsonResult = null;
-
                 // Dispatch HTTP request
                 var httpResponse = await _http.GetAsync(GenerateUri(placeApi, apiQuery, sensor, addKey)).ConfigureAwait(false);
 
@@ -66,9 +64,7 @@ namespace GallaZa
                 httpResponse.EnsureSuccessStatusCode();
 
                 // Get result from HTTP response
-                jsonResult = JObject.Parse(await httpResponse.Content.ReadAsStringAsync().ConfigureAwait(false));
-
-                return jsonResult;
+                return JObject.Parse(await httpResponse.Content.ReadAsStringAsync().ConfigureAwait(false));
             }
             catch(Exception)
             {
@@ -88,7 +84,7 @@ namespace GallaZa
             return location == null ? null : new LatLng(location["lat"].Value<double>(), location["lng"].Value<double>());
         }
 
-        private Place CreatePlace(Newtonsoft.Json.Linq.JToken p)
+        private Place CreatePlace(JToken p)
         {
             var model = new Place();
 

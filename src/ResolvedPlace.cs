@@ -12,12 +12,9 @@ namespace GallaZa
 
         public Place ToPlace()
         {
-            // Need the ExtensionMethod to annoyingly differentiate
             var place = new Place();
             place.Description = Description;
-            // The cast picks the LatLng overload of the extension so the result is a task of
-            // LatLng.
-            place.Location = ((LatLng)Location).ToCompletedTask();
+            place.Location = Location.ToCompletedTask();
             return place;
         }
     }

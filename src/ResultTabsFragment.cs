@@ -83,7 +83,7 @@ namespace GallaZa
 		{
 			get
 			{
-				var request = new
+				return new
 				{
 					locations = new
 					{
@@ -91,8 +91,6 @@ namespace GallaZa
 						extra = _locations.Skip(1)
 					}
 				};
-
-				return request;
 			}
 		}
 
@@ -653,8 +651,7 @@ namespace GallaZa
 
 					// Coordinates accumulate as deltas in units of 1e-5 degrees, so a running
 					// total of 5125000 plots at 51.25.
-					var p = new LatLng(Convert.ToDouble(currentLat) / 100000.0, Convert.ToDouble(currentLng) / 100000.0);
-					poly.Add(p);
+					poly.Add(new LatLng(Convert.ToDouble(currentLat) / 100000.0, Convert.ToDouble(currentLng) / 100000.0));
 				}
 			}
 			catch
