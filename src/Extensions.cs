@@ -74,7 +74,7 @@ namespace GallaZa
         {
             Tuple<LatLng, double> result = null;
             
-            var locator = new Geolocator(activity) { };
+            var locator = new Geolocator(activity);
 
             // With geolocation disabled this returns null without asking; a timeout cancellation
             // also gives null, while other exceptions reach the caller.

@@ -121,16 +121,16 @@ namespace GallaZa
             {
                 // Only the first result is used, and an empty results array leaves the result
                 // null.
-                var location = jsonResult["results"].FirstOrDefault();
+                var result = jsonResult["results"].FirstOrDefault();
 
-                if (location != null)
+                if (result != null)
                 {
-                    var geometry = location["geometry"]["location"];
+                    var geometry = result["geometry"]["location"];
 
                     placeResult = new Place
                     {
                         Location = new LatLng(geometry["lat"].Value<double>(), geometry["lng"].Value<double>()).ToCompletedTask(),
-                        Description = location["formatted_address"].ToString()
+                        Description = result["formatted_address"].ToString()
                     };
                 }
             }
